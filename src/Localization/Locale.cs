@@ -23,7 +23,7 @@ namespace FarEastMod.Localization
         /// <summary>
         /// Represents the locale file path pattern to Far_East_Mod.ucs
         /// </summary>
-        public const string LocaleFilePath = @"Far_East_Mod\Locale\{LanguageID}\Far_East_Mod.{LanguageID}.ucs";
+        public const string LocaleFilePath = @"Far_East_Mod/Locale/{LanguageID}/Far_East_Mod.{LanguageID}.ucs";
 
         /// <summary>
         /// The Minimum key Range value

@@ -68,7 +68,7 @@ namespace FarEastMod.Registry
             _steam = BOOL.TRUE;
             // The camera defaults to on only when its archive is present, relative to the current
             // working directory.
-            _camera = File.Exists(@"Far_East_Mod\Archives\A_Sea_Camera.sga") ? BOOL.TRUE : BOOL.FALSE;
+            _camera = File.Exists(@"Far_East_Mod/Archives/A_Sea_Camera.sga") ? BOOL.TRUE : BOOL.FALSE;
             _openConfigAlways = BOOL.TRUE;
             _hasShownConfigFirstUse = BOOL.FALSE;
         }
