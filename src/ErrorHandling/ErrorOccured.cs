@@ -88,8 +88,8 @@ namespace FarEastMod.ErrorHandling
 
                 SmtpClient smtp = new SmtpClient
                 {
-                    Host = "smtp.gmail.com",
-                    Port = 587,
+                    Host = Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com",
+                    Port = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587"),
                     EnableSsl = true,
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     UseDefaultCredentials = false,
