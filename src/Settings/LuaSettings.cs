@@ -16,11 +16,11 @@ namespace FarEastMod.Settings
         private string settingVersion;
         
         /// <summary>
-        /// Copies only the settings list; the version stays null, so Save writes "version = " with
-        /// nothing after it.
+        /// Copies the settings list and the version.
         /// </summary>
         public LuaSettings(LuaSettings copyFrom)
         {
+            this.settingVersion = copyFrom.settingVersion;
             this.fileSettings = new List<Setting>();
             for(int i = 0; i < copyFrom.fileSettings.Count; i++)
             {
