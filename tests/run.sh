@@ -11,6 +11,6 @@ mkdir -p "$HOME"
 /usr/bin/python3 stubs/smtp_server.py "$SMTP_PORT" "$MAIL_FOLDER" &
 smtp=$!
 trap 'kill $smtp' EXIT
-until [ -d "$MAIL_FOLDER" ] && (exec 3<>/dev/tcp/127.0.0.1/$SMTP_PORT) 2>/dev/null; do kill -0 $smtp; sleep 0.2; done
+until (exec 3<>/dev/tcp/127.0.0.1/$SMTP_PORT) 2>/dev/null; do kill -0 $smtp; sleep 0.2; done
 cd tests/bin/Release/net48
 xvfb-run -a mono "$runner" CoHFEW.Tests.dll -noshadow -noappdomain -verbose
