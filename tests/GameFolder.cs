@@ -14,9 +14,18 @@ namespace FarEastMod.Tests
     /// </summary>
     static class GameFolder
     {
-        public static readonly string GameLogs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-            "my games", "Company of Heroes Relaunch");
-        public static readonly string SaveFolder = Path.Combine(GameLogs, "Savegames", "Far_East_Mod");
+        public static readonly string GameLogs = GameLogsIn(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+        public static readonly string SaveFolder = SaveFolderIn(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+
+        public static string GameLogsIn(string home)
+        {
+            return Path.Combine(home, "my games", "Company of Heroes Relaunch");
+        }
+
+        public static string SaveFolderIn(string home)
+        {
+            return Path.Combine(GameLogsIn(home), "Savegames", "Far_East_Mod");
+        }
 
         public static string NewTempFolder()
         {

@@ -20,7 +20,7 @@ namespace FarEastMod.Tests
             File.Copy(ucs, Path.Combine(gameFolder, ucs));
 
             string home = GameFolder.NewTempFolder();
-            saveFolder = Path.Combine(home, "my games", "Company of Heroes Relaunch", "Savegames", "Far_East_Mod");
+            saveFolder = GameFolder.SaveFolderIn(home);
             Directory.CreateDirectory(saveFolder);
             File.WriteAllText(Path.Combine(saveFolder, "settings.data"), "enable_steam=1\n");
             File.WriteAllText(Path.Combine(saveFolder, "fewlocal.dat"), fewlocal);
