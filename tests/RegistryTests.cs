@@ -27,6 +27,11 @@ namespace FarEastMod.Tests
             string[] saved = File.ReadAllLines(Path.Combine(GameFolder.SaveFolder, "settings.data"));
             Assert.StartsWith("# Last Saved: ", saved[0]);
             Assert.Equal(written.Skip(1), saved.Skip(1));
+
+            // As on a first run, the save folder is not there yet when the settings are saved.
+            Directory.Delete(GameFolder.SaveFolder, true);
+            SettingsRegistry.SaveSettings();
+            Assert.Equal(saved.Skip(1), File.ReadAllLines(Path.Combine(GameFolder.SaveFolder, "settings.data")).Skip(1));
         }
 
         [Fact]

@@ -94,6 +94,8 @@ namespace FarEastMod.Registry
         }
         public static void SaveSettings()
         {
+            // On a first run the save folder may not exist yet.
+            Directory.CreateDirectory(Path.GetDirectoryName(_settingsPath));
             // File.Create truncates the file, so each save fully replaces it.
             using(StreamWriter sw = new StreamWriter(File.Create(_settingsPath)))
             {
