@@ -56,9 +56,6 @@ namespace FarEastMod.Tests
                 dialog.Controls["ExtraInfo"].Text = "It broke when I pressed play";
                 ((Button)dialog.Controls["DoSend"]).PerformClick();
             }));
-            // Mono's MailMessage leaves its attachments' files open until they are finalized.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
 
             string[] mails = Directory.GetFiles(MailFolder);
             Assert.Equal(before + 1, mails.Length);
@@ -67,6 +64,32 @@ namespace FarEastMod.Tests
             Assert.Contains("It broke when I pressed play", mail);
             Assert.Contains("filename=warnings.log", mail);
             Assert.Contains("filename=CoHFEW.exe.log", mail);
+        }
+
+        [Fact]
+        public void FailedSendIsLoggedAndLeavesTheDialogOpen()
+        {
+            Directory.CreateDirectory(GameFolder.GameLogs);
+            File.WriteAllText(Path.Combine(GameFolder.GameLogs, "warnings.log"), "game warning");
+            Log.Clear();
+            string port = Environment.GetEnvironmentVariable("SMTP_PORT");
+            bool openAfterSend = false;
+            Environment.SetEnvironmentVariable("SMTP_PORT", "1"); // nothing listens there
+            try
+            {
+                Assert.True(HandleErrorAndUse(dialog =>
+                {
+                    ((Button)dialog.Controls["DoSend"]).PerformClick();
+                    openAfterSend = dialog.Visible;
+                    dialog.Close();
+                }));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SMTP_PORT", port);
+            }
+            Assert.True(openAfterSend);
+            Assert.Contains("System.Net.Mail.SmtpException", File.ReadAllText("CoHFEW.exe.log"));
         }
 
         [Fact]

@@ -51,16 +51,12 @@ namespace FarEastMod.ErrorHandling
                 string myDocumentsPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\my games\Company of Heroes Relaunch\warnings.log";
                 string runtimePath = "CoHFEW.exe.log";
 
-                // Mail is sent only when the game's warnings log exists; if it is missing, the
-                // dialog stays open and nothing is sent.
-                if (File.Exists(myDocumentsPath))
+                // A log that does not exist is left out of the mail, so the report is sent without it.
+                SendMail(ExtraInfo.Text, new FileInfo[]
                 {
-                    SendMail(ExtraInfo.Text, new FileInfo[]
-                    {
-                        new FileInfo(myDocumentsPath),
-                        new FileInfo(runtimePath),
-                    });
-                }
+                    new FileInfo(myDocumentsPath),
+                    new FileInfo(runtimePath),
+                });
             }
             catch (Exception err)
             {
@@ -101,6 +97,9 @@ namespace FarEastMod.ErrorHandling
                 {
                     string mod_ver = Locale.TryGetString(11005481).Value.GetValue();
                     using (MailMessage message = new MailMessage(from, to))
+                    // Mono's MailMessage does not dispose its attachments, which would keep the logs
+                    // open and make the runtime log unwritable after a failed send.
+                    using (message.Attachments)
                     {
                         message.Subject = $"[Far East War Mod Error] {DateTime.Now}";
                         message.Body =
@@ -110,8 +109,8 @@ namespace FarEastMod.ErrorHandling
 
                         for (int i = 0; i < files.Length; i++)
                         {
-                            // Attachments are skipped when their file does not exist, so a missing
-                            // runtime log does not stop the send.
+                            // Attachments are skipped when their file does not exist, so a missing log
+                            // does not stop the send.
                             if (files[i].Exists)
                             {
                                 message.Attachments.Add(new Attachment(files[i].FullName));
@@ -132,13 +131,16 @@ namespace FarEastMod.ErrorHandling
                 this.SendProgress.Value = 100;
                 Application.DoEvents();
                 // The dialog closes only after a send that succeeded; on failure it stays open
-                // with the buttons hidden.
+                // and the buttons come back.
                 UserExpectedSleep(750);
 
                 this.Close();
             }
             catch (Exception err)
             {
+                this.SendProgress.Hide();
+                this.DoSend.Show();
+                this.NoSend.Show();
                 File.AppendAllText("CoHFEW.exe.log", err.ToString() + Environment.NewLine);
             }
         }
