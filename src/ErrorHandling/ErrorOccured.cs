@@ -8,6 +8,7 @@ using System.Net.Mail;
 using System.Threading;
 using System.Windows.Forms;
 
+using FarEastMod.Debugging;
 using FarEastMod.Localization;
 
 namespace FarEastMod.ErrorHandling
@@ -48,8 +49,8 @@ namespace FarEastMod.ErrorHandling
                 UserExpectedSleep(350);
 
 
-                string myDocumentsPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\my games\Company of Heroes Relaunch\warnings.log";
-                string runtimePath = "CoHFEW.exe.log";
+                string myDocumentsPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\my games\Company of Heroes Relaunch\warnings.log";
+                string runtimePath = Log.LogFile;
 
                 // A log that does not exist is left out of the mail, so the report is sent without it.
                 SendMail(ExtraInfo.Text, new FileInfo[]
@@ -61,7 +62,7 @@ namespace FarEastMod.ErrorHandling
             catch (Exception err)
             {
                 // Failures are written to the runtime log instead of being shown to the user.
-                File.AppendAllText("CoHFEW.exe.log", err.ToString() + Environment.NewLine);
+                File.AppendAllText(Log.LogFile, err.ToString() + Environment.NewLine);
             }
         }
         private void SendMail(string additional, FileInfo[] files)
@@ -95,7 +96,7 @@ namespace FarEastMod.ErrorHandling
 
                 try
                 {
-                    string mod_ver = Locale.TryGetString(11005481).Value.GetValue();
+                    string mod_ver = Locale.TryGetString(Locale.ModVersionKey).Value.GetValue();
                     using (MailMessage message = new MailMessage(from, to))
                     // Mono's MailMessage does not dispose its attachments, which would keep the logs
                     // open and make the runtime log unwritable after a failed send.
@@ -141,7 +142,7 @@ namespace FarEastMod.ErrorHandling
                 this.SendProgress.Hide();
                 this.DoSend.Show();
                 this.NoSend.Show();
-                File.AppendAllText("CoHFEW.exe.log", err.ToString() + Environment.NewLine);
+                File.AppendAllText(Log.LogFile, err.ToString() + Environment.NewLine);
             }
         }
 
@@ -158,8 +159,8 @@ namespace FarEastMod.ErrorHandling
 
         private void ErrorOccured_HelpButtonClicked(object sender, CancelEventArgs e)
         {
-            string myDocumentsPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\my games\Company of Heroes Relaunch\warnings.log";
-            string runtimePath = "CoHFEW.exe.log";
+            string myDocumentsPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\my games\Company of Heroes Relaunch\warnings.log";
+            string runtimePath = Log.LogFile;
 
             string mb_text = Locale.TryGetString(11005493).GetValueOrDefault().GetValue(myDocumentsPath, runtimePath);
             string mb_title = Locale.TryGetString(11005492).GetValueOrDefault().GetValue();
