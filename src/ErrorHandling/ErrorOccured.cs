@@ -83,7 +83,7 @@ namespace FarEastMod.ErrorHandling
                 this.DoSend.Hide();
                 this.NoSend.Hide();
 
-                SmtpClient smtp = new SmtpClient
+                using (SmtpClient smtp = new SmtpClient
                 {
                     Host = Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.gmail.com",
                     Port = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587"),
@@ -92,9 +92,7 @@ namespace FarEastMod.ErrorHandling
                     UseDefaultCredentials = false,
                     Credentials = new NetworkCredential(from.Address, password),
                     Timeout =  150000,
-                };
-
-                try
+                })
                 {
                     string mod_ver = Locale.TryGetString(Locale.ModVersionKey).Value.GetValue();
                     using (MailMessage message = new MailMessage(from, to))
@@ -122,11 +120,6 @@ namespace FarEastMod.ErrorHandling
                         // 150000 ms timeout.
                         smtp.Send(message);
                     }
-                }
-                finally
-                {
-                    if (smtp != null)
-                        (smtp as IDisposable).Dispose();
                 }
 
                 this.SendProgress.Value = 100;
