@@ -19,7 +19,7 @@ namespace FarEastMod.Registry
         /// Per achievement step value, handed out through div_by; for example fe_fifty_nra has max
         /// 50 and step 10.
         /// </summary>
-        private Dictionary<string, int> m_divissable;
+        private Dictionary<string, int> m_divisible;
         private Dictionary<string, int> m_storedValues;
         public AchievementRegistry()
         {
@@ -61,7 +61,7 @@ namespace FarEastMod.Registry
                 { "fe_surrender", "fe_stat_com_surrender" },
             };
 
-            m_divissable = new Dictionary<string, int>
+            m_divisible = new Dictionary<string, int>
             {
                 { "fe_fifty_nra", 10 },
                 { "fe_fifty_ija", 10 },
@@ -145,7 +145,7 @@ namespace FarEastMod.Registry
         public int div_by(string aid)
         {
             // Throws KeyNotFoundException for IDs that are not in the table.
-            return m_divissable[aid];
+            return m_divisible[aid];
         }
 
         public void SetStatValue(string aid, int new_value)
