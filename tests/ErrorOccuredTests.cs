@@ -69,8 +69,6 @@ namespace FarEastMod.Tests
         [Fact]
         public void FailedSendIsLoggedAndLeavesTheDialogOpen()
         {
-            Directory.CreateDirectory(GameFolder.GameLogs);
-            File.WriteAllText(Path.Combine(GameFolder.GameLogs, "warnings.log"), "game warning");
             Log.Clear();
             string port = Environment.GetEnvironmentVariable("SMTP_PORT");
             bool openAfterSend = false;
